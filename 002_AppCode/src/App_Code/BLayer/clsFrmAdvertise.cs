@@ -1,5 +1,6 @@
 using System.Data.SqlClient;
 using System.Configuration.Provider;
+using System.Linq;
 
 
 namespace BLayer
@@ -10,7 +11,16 @@ namespace BLayer
         clsPropertiesFunction clsPropFunc = new clsPropertiesFunction();
         public void Save(clsCPfrmNewCompany Prop)
         {
-           
+            DbLayer.tblAdvertise Advertise = DCDC.tblAdvertises.SingleOrDefault(e => e.uCompID == Prop.uCompID);
+            if (Advertise == null)
+            {
+                Advertise = new DbLayer.tblAdvertise { uCompID = Prop.uCompID };
+                DCDC.tblAdvertises.InsertOnSubmit(Advertise);
+            }
+            Advertise.sCompanyName = Prop.sCompanyName;
+            Advertise.sCompanyMess = Prop.sCompanyMess;
+            Advertise.sLogoName = Prop.sLogoName;
+            DCDC.SubmitChanges();
         }
 
     }

@@ -173,8 +173,8 @@ namespace DbLayer
         [Column] public string sListItemName { get; set; }
     }
 
-    // The record columns that every form table holds.
-    public abstract class FormRecord
+    [Table(Name = "tblMCA401000_DetailsOfRelatedPartyTransactions")]
+    public class tblMCA401000_DetailsOfRelatedPartyTransaction
     {
         [Column(IsPrimaryKey = true, IsDbGenerated = true)] public int nId { get; set; }
         [Column] public Guid uCompID { get; set; }
@@ -182,18 +182,19 @@ namespace DbLayer
         [Column] public string sFinYear { get; set; }
         [Column] public int nIsConsolidate { get; set; }
         [Column] public int uInsertBy { get; set; }
-    }
-
-    [Table(Name = "tblMCA401000_DetailsOfRelatedPartyTransactions")]
-    public class tblMCA401000_DetailsOfRelatedPartyTransaction : FormRecord
-    {
         [Column] public string NameOfRelatedParty { get; set; }
         [Column] public string DescriptionOfRelationshipWithRelatedParty { get; set; }
     }
 
     [Table(Name = "tblMCA401000_Detailsofamountandnatureofrelatedpartytransactions")]
-    public class tblMCA401000_Detailsofamountandnatureofrelatedpartytransaction : FormRecord
+    public class tblMCA401000_Detailsofamountandnatureofrelatedpartytransaction
     {
+        [Column(IsPrimaryKey = true, IsDbGenerated = true)] public int nId { get; set; }
+        [Column] public Guid uCompID { get; set; }
+        [Column] public int nClientId { get; set; }
+        [Column] public string sFinYear { get; set; }
+        [Column] public int nIsConsolidate { get; set; }
+        [Column] public int uInsertBy { get; set; }
         [Column] public int nMasterId { get; set; }
         [Column] public string DescriptionOfNatureOfTransactionWithRelatedParty { get; set; }
         [Column] public decimal? AmountOfTransactionWithRelatedParty { get; set; }
