@@ -124,12 +124,12 @@ public class FillControlTests
         string c1 = client("C1"), c2 = client("C2"), s1 = client("S1");
         int group = new Random().Next(1000, int.MaxValue - 1);
         Site.Sql("INSERT INTO tblGroupClientPermissions (nGroupId, nClientId, nPermissionId, bRead, bWrite) VALUES " +
-            "(" + group + ", " + c1 + ", 1, 1, 0), (" + group + ", " + c2 + ", 2, 1, 1), (" + group + ", " + s1 + ", 3, 0, 1)");
+            "(" + group + ", " + c1 + ", 1, 1, 0), (" + group + ", " + s1 + ", 1, 0, 1), (" + group + ", " + c2 + ", 2, 1, 1), (" + group + ", " + s1 + ", 3, 0, 1)");
 
         Assert.Equal("1,Settings", Rows(fill.fillGroupRepeater(), "nId", "sPermission"));
         Assert.Equal("1,Balance sheet;2,Profit and loss;3,Notes", Rows(fill.fillClientPermissionRepeater(), "nId", "sPermission"));
-        // a company's or a shared client grants; an inactive client's grant is left out
-        Assert.Equal("1,True,False;2,False,False;3,False,True", Rows(fill.fillClientPermissionRepeater(group.ToString(), comp), "nId", "bRead", "bWrite"));
+        // a company's or a shared client grants, each right from whichever client gives it; an inactive client's grant is left out
+        Assert.Equal("1,True,True;2,False,False;3,False,True", Rows(fill.fillClientPermissionRepeater(group.ToString(), comp), "nId", "bRead", "bWrite"));
         // a group with no permissions gets all of them
         Assert.Equal("1,Balance sheet;2,Profit and loss;3,Notes", Rows(fill.fillClientPermissionRepeater((group + 1).ToString(), comp), "nId", "sPermission"));
         Assert.Equal("2,True,True", Rows(fill.fillClientPermissionRepeater(group.ToString(), c2), "nPermissionId", "bRead", "bWrite"));

@@ -320,7 +320,7 @@ namespace BLayer
                     {
                         if (gpcp[0].bRead) R = 1;
                         if (gpcp[0].bWrite) W = 1;
-                        if (R == 1 || W == 1)
+                        if (R == 1 && W == 1)
                             break;
                     }
                 }
