@@ -85,8 +85,8 @@ public class clsGeneralInfo
     {
         if (FinYear.Contains("-"))
         {
-            int j = Convert.ToInt16(FinYear.Split('-')[0].ToString()) - 1;
-            return j.ToString() + "-" + (Convert.ToInt16(FinYear.Split('-')[1].ToString()) - 1).ToString();
+            int j = Convert.ToInt16(FinYear.Split('-')[0]) - 1;
+            return j.ToString() + "-" + (Convert.ToInt16(FinYear.Split('-')[1]) - 1).ToString();
         }
         else
         {
@@ -129,7 +129,7 @@ public class clsGeneralInfo
             pY = getPreviousYear("20222023");
         }
         else {
-            pY = Convert.ToInt16(FinYear.Split('-')[0].ToString()) - 1 + "-" + (Convert.ToInt16(FinYear.Split('-')[1].ToString()) - 1);
+            pY = Convert.ToInt16(FinYear.Split('-')[0]) - 1 + "-" + (Convert.ToInt16(FinYear.Split('-')[1]) - 1);
         }
 
         switch (type.ToLower())

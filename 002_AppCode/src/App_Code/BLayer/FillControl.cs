@@ -109,25 +109,25 @@ namespace BLayer
             lstUser.DataBind();
         }
 
-        public void fillGroupListBox(ListBox lstUser, string CompID)
+        public void fillGroupListBox(ListBox lstGroup, string CompID)
         {
-            lstUser.DataSource = from e in DCDC.tblGroups
-                                 where e.uCompID == Guid.Parse(CompID)
-                                 select new { e.nGroupId, e.sGroupName };
-            lstUser.DataTextField = "sGroupName";
-            lstUser.DataValueField = "nGroupId";
-            lstUser.DataBind();
+            lstGroup.DataSource = from e in DCDC.tblGroups
+                                  where e.uCompID == Guid.Parse(CompID)
+                                  select new { e.nGroupId, e.sGroupName };
+            lstGroup.DataTextField = "sGroupName";
+            lstGroup.DataValueField = "nGroupId";
+            lstGroup.DataBind();
         }
 
-        public void fillGroupListBox(ListBox lstUser, string CompID, string UId)
+        public void fillGroupListBox(ListBox lstGroup, string CompID, string UId)
         {
-            lstUser.DataSource = from tbl in DCDC.tblGroups
-                                 join tbl1 in DCDC.tblUserGroups on tbl.nGroupId equals tbl1.nGroupId
-                                 where tbl1.nUserId == Convert.ToInt32(UId)
-                                 select new { tbl.nGroupId, tbl.sGroupName };
-            lstUser.DataTextField = "sGroupName";
-            lstUser.DataValueField = "nGroupId";
-            lstUser.DataBind();
+            lstGroup.DataSource = from tbl in DCDC.tblGroups
+                                  join tbl1 in DCDC.tblUserGroups on tbl.nGroupId equals tbl1.nGroupId
+                                  where tbl1.nUserId == Convert.ToInt32(UId)
+                                  select new { tbl.nGroupId, tbl.sGroupName };
+            lstGroup.DataTextField = "sGroupName";
+            lstGroup.DataValueField = "nGroupId";
+            lstGroup.DataBind();
         }
 
         public void fillFavoritesListBox(ListBox lstFavorites, string sFinyear, string Taxonomy)
@@ -265,20 +265,20 @@ namespace BLayer
             }
         }
 
-        public void fillGroupsListBox(ListBox lstCategory, string CompID)
+        public void fillGroupsListBox(ListBox lstGroup, string CompID)
         {
-            lstCategory.DataSource = from e in DCDC.tblGroups
-                                     where e.uCompID == Guid.Parse(CompID)
-                                     orderby e.nGroupId
-                                     select new { e.nGroupId, e.sGroupName };
-            lstCategory.DataTextField = "sGroupName";
-            lstCategory.DataValueField = "nGroupId";
-            lstCategory.DataBind();
+            lstGroup.DataSource = from e in DCDC.tblGroups
+                                  where e.uCompID == Guid.Parse(CompID)
+                                  orderby e.nGroupId
+                                  select new { e.nGroupId, e.sGroupName };
+            lstGroup.DataTextField = "sGroupName";
+            lstGroup.DataValueField = "nGroupId";
+            lstGroup.DataBind();
         }
 
         public object fillGroupRepeater()
         {
-            return DCDC.tblSettingPermissions.ToList<DbLayer.tblSettingPermission>();
+            return DCDC.tblSettingPermissions.ToList();
         }
 
         public object fillClientPermissionRepeater()
@@ -314,7 +314,7 @@ namespace BLayer
 
                     var gpcp = (from tbl in DCDC.tblGroupClientPermissions
                                 where tbl.nGroupId == Convert.ToInt32(gid) &&
-                                tbl.nClientId == Convert.ToInt32(cids[clt].ToString()) && tbl.nPermissionId == i
+                                tbl.nClientId == cids[clt] && tbl.nPermissionId == i
                                 select tbl).ToArray();
                     if (gpcp.Length != 0)
                     {
@@ -326,8 +326,8 @@ namespace BLayer
                 }
                 dr["nId"] = i.ToString();
                 dr["sPermission"] = gpname;
-                dr["bRead"] = R == 0 ? false : true;
-                dr["bWrite"] = W == 0 ? false : true;
+                dr["bRead"] = R != 0;
+                dr["bWrite"] = W != 0;
                 dt.Rows.Add(dr);
             }
 
@@ -336,11 +336,10 @@ namespace BLayer
 
         public object fillClientPermissionRepeater(string gid, string CId)
         {
-            var cids = from tbl in DCDC.tblGroupClientPermissions
-                       where tbl.nGroupId == Convert.ToInt32(gid) &&
-                             tbl.nClientId == Convert.ToInt32(CId)
-                       select tbl;
-            return cids;
+            return from tbl in DCDC.tblGroupClientPermissions
+                   where tbl.nGroupId == Convert.ToInt32(gid) &&
+                         tbl.nClientId == Convert.ToInt32(CId)
+                   select tbl;
         }
 
         private DataTable CreateDataTable()
@@ -373,11 +372,10 @@ namespace BLayer
 
         public object fillClientMasterRepeater(Guid CId)
         {
-            var dd = from ClientMaster in DCDC.tblClientMasters
-                     where ClientMaster.nStatus == 1 &&
-                         (ClientMaster.uCompID == Guid.Parse(CId.ToString()) || ClientMaster.uCompID == Guid.Empty)
-                     select new { ClientMasterId = ClientMaster.nClientId, ClientMaster.sClientCode, ClientMaster.sCompanyName, ClientMaster.sCIN, bAllow = false };
-            return dd;
+            return from ClientMaster in DCDC.tblClientMasters
+                   where ClientMaster.nStatus == 1 &&
+                       (ClientMaster.uCompID == CId || ClientMaster.uCompID == Guid.Empty)
+                   select new { ClientMasterId = ClientMaster.nClientId, ClientMaster.sClientCode, ClientMaster.sCompanyName, ClientMaster.sCIN, bAllow = false };
         }
 
         public tblAdvertise fillHomePageSettings(string CId)
