@@ -17,7 +17,7 @@ public class RelatedPartyTransactionService
     public RelatedPartyTransactionService()
     {
     }
-    #region 400010
+    #region 401000
     public void SaveRelatedPartyTransaction(DbLayer.tblMCA401000_DetailsOfRelatedPartyTransaction RPT, string Action)
     {
         if (Action == "Insert")

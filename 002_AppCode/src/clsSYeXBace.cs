@@ -25,7 +25,7 @@ public class clsSYeXBace
         return value == null ? null : value.Replace("'", "''");
     }
 
-    public void saveRecord(string uCompID, string nClientId, string sFinYear, string nIsConsolidate, string uInsertId, string Recordid, string tableName, System.Collections.Generic.List<FieldValue> lstFieldValue)
+    public void saveRecord(string uCompID, string nClientId, string sFinYear, string nIsConsolidate, string uInsertId, string Recordid, string tableName, List<FieldValue> lstFieldValue)
     {
         objMain = new clsDBOperation();
         hst = new System.Collections.Hashtable();
@@ -61,8 +61,6 @@ public class clsSYeXBace
 
         if (sSqlQuery.Length > 0)
         {
-            hst = new System.Collections.Hashtable();
-            hst.Clear();
             hst.Add("Query", sSqlQuery);
             objMain.ExecuteNonQuery("spRunQuery", System.Data.CommandType.StoredProcedure, hst);
         }
